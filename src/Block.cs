@@ -1,0 +1,5 @@
+[System.Serializable]
+public class Block {
+	public WorldGenerator.BlockType blockType;
+	public string prefabName;
+}

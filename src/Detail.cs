@@ -1,0 +1,5 @@
+[System.Serializable]
+public class Detail {
+	public WorldGenerator.DetailType detailType;
+	public string prefabName;
+}
