@@ -60,6 +60,7 @@ public class WorldGenerator : MonoBehaviour {
 		int i = 0;
 		maxHeight = 0;
 		mountainCount = 1;
+		snowing = false;
 		ResetWorld ();
 		// Stops once the total height reaches 18, so this makes 3 to 6 mountains.
 		while(i<18){
@@ -204,7 +205,7 @@ public class WorldGenerator : MonoBehaviour {
 
 					//usar el material de nieve si la altura alcanza la altura de nieve
 					if (Mathf.RoundToInt(newPos.y) >= snowHeight) {
-						// Stays set, so every later detail gets the snow transparent material.
+						// Stays set until the next world, so every later detail gets the snow transparent material.
 						snowing = true;
 						g.GetComponent<MeshRenderer>().material = atlas_nieve;
 					} else

@@ -77,12 +77,15 @@ public class WorldTests {
 		WorldGenerator.snowHeight = 10;
 		try {
 			WorldGenerator world = World ();
-			world.CreateFirstBlocks ();
-			Assert.All (world.createdBlocks, b => Assert.Same (b.transform.position.y >= 10 ? world.atlas_nieve : world.atlas_normal,
-				b.GetComponent<MeshRenderer> ().material));
-			// A detail sits one above its mountain's top row.
-			Assert.All (world.createdDetails, d => Assert.Same (d.transform.position.y > 10 ? world.atlas_nieve_trans : world.atlas_normal_trans,
-				d.GetComponentsInChildren<MeshRenderer> () [0].material));
+			// Each new world starts low again, with no snow left over from the last.
+			for (int run = 0; run < 3; run++) {
+				world.CreateFirstBlocks ();
+				Assert.All (world.createdBlocks, b => Assert.Same (b.transform.position.y >= 10 ? world.atlas_nieve : world.atlas_normal,
+					b.GetComponent<MeshRenderer> ().material));
+				// A detail sits one above its mountain's top row.
+				Assert.All (world.createdDetails, d => Assert.Same (d.transform.position.y > 10 ? world.atlas_nieve_trans : world.atlas_normal_trans,
+					d.GetComponentsInChildren<MeshRenderer> () [0].material));
+			}
 			world.StartSnowEffect ();
 			Assert.True (world.snowEffect.GetComponent<Renderer> ().enabled);
 			Assert.True (world.snowEffect.GetComponent<ParticleSystem> ().isPlaying);
