@@ -218,12 +218,12 @@ public class WorldGenerator : MonoBehaviour {
 		}
 	}
 
-	public void CreateCollider(int h, Vector3 pos, Vector3 colSize){
+	public void CreateCollider(int id, Vector3 pos, Vector3 colSize){
 		GameObject colli = GameObject.Instantiate (colliderPrefab);
 		colli.GetComponent<BoxCollider> ().size = colSize;
 		colli.transform.position = pos;
 		// Called before zeroPosition.y is raised, so this value is the mountain's top.
-		colli.GetComponent<MountainProperties> ().Init (zeroPosition.y + colSize.y, h);
+		colli.GetComponent<MountainProperties> ().Init (zeroPosition.y + colSize.y, id);
 		createdMountainColliders.Add (colli);
 	}
 
